@@ -25,7 +25,7 @@ namespace TorbeLio
             Application.Current.StartupUri = new System.Uri("MainWindow.xaml", System.UriKind.RelativeOrAbsolute);
         }
 
-        public enum MCUTYPE {IDEL=0,MBQ=1, DRADETIA=2 ,DRADETIA_2544 = 3 ,INFINITY_4425 = 4 , MCUTYPE_MAX = 5};
+        public enum MCUTYPE {IDEL=0,MBQ=1, DRADETIA=2 ,DRADETIA_2544 = 3 ,INFINITY_4425 = 4 , VALTEDOR = 5, MCUTYPE_MAX = 5};
         /// <summary>
         /// Static, so one product type is shared by the whole application.
         /// </summary>

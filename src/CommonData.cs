@@ -469,6 +469,7 @@ namespace TorbeLio
             public int totalFileLen;//		整个固件文件的长度，而不是单次固件的长度。
             //注意：该数据需要在升级开始前接收。
             //这个数据值可以放在固件文件的数据前，就是固件文件的头部信息。
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 1024)]
             public Byte[] upgradeData;//		存储1KB固件数据。
         }
 
@@ -566,8 +567,12 @@ namespace TorbeLio
             cmdAskReset_Eq,
             cmdAskReset_Filter,
             cmdAskMCUVersion,
+            cmdSendChVol,
+            cmdSendMute,
+            cmdSendCrossover,
+            cmdSendSpeakerType,
             /// <summary>
-            /// cmdAskMCUVersion is 43, so this value of 44 continues the sequence without a gap. It
+            /// cmdSendSpeakerType is 43, so this value of 44 continues the sequence without a gap. It
             /// is written explicitly to pin the code in place.
             /// </summary>
             cmdSendSpeAna = 44,
@@ -584,8 +589,9 @@ namespace TorbeLio
             cmdSendMemoryBCol,
             cmdSendSpidfOut,
             cmdSendUpdateMemory,
+            cmdSendMode,
             /// <summary>
-            /// Values from 56 to 63 are skipped. The members after this one run from 64 to 73, so
+            /// Values from 59 to 63 are skipped. The members after this one run from 64 to 73, so
             /// cmdSendPowerOnTime is 71 and cmdSendPowerOffTime is 72.
             /// </summary>
             cmdSendNolinkAppCol = 64,

@@ -3645,7 +3645,7 @@ namespace TorbeLio
                         break;
                     case commonData.commandID.cmdSendChAllSlope:
                         {
-                            if (0 < commonData.settingData.lowFreq.ChSelected && commonData.settingData.lowFreq.ChSelected < 8)
+                            if (0 < commonData.settingData.lowFreq.ChSelected && commonData.settingData.lowFreq.ChSelected <= 8)
                             {
                                 // Here ChSelected is used as a channel number, not a bit mask.
                                 mChModeList[commonData.settingData.lowFreq.ChSelected - 1].LowPassFreq = (ushort)((commonData.settingData.lowFreq.FreqH << 8) | commonData.settingData.lowFreq.FreqL);

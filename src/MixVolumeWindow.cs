@@ -5,9 +5,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Threading;
-using TorbeLio.View;
 using TorbeLio.Model;
-using commonData;
+using static TorbeLio.commonData;
 
 namespace TorbeLio
 {

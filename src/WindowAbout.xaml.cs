@@ -4,6 +4,8 @@ using System.Windows.Controls;
 
 namespace TorbeLio
 {
+    public enum WindowResult { CANCEL = 0, YES = 1, NO = 2 }
+
     public partial class WindowAbout : Window
     {
         private WType mType;

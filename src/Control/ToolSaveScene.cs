@@ -395,7 +395,7 @@ namespace TorbeLio.Control
 
             try
             {
-                FileStream fs = File.OpenWrite(filePath);
+                FileStream fs = File.Create(filePath);
                 fs.Write(reflsd, 0, length);
                 fs.Flush();
                 fs.Close();

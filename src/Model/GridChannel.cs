@@ -30,6 +30,12 @@ namespace TorbeLio.Model
             ALL = 3
         }
 
+        public enum SelectType
+        {
+            UNSELECT = 0,
+            SELECT = 1
+        }
+
         //扬声器位置和类型集合
         private byte[] speakerPosArray = { 0, 2, 3, 1, 6, 2, 3, 2, 3, 2, 3, 4, 5, 4, 5, 4, 5, 4, 5, 7, 8 };
         /// <summary>
