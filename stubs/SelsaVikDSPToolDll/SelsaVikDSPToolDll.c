@@ -395,15 +395,13 @@ void ImportToCurScene(uint8_t *path, uint8_t pos)
 void SetMcuUpgradeFileName(uint8_t *name) { LOCKED(snprintf(dev.upgFile, sizeof dev.upgFile, "%s", (const char *)name)); }
 void PreMcuUpgrade(uint8_t stage)
 {
-    static uint8_t pkg[1024];
     (void)stage;
     LOCKED(FILE *f = fopen(dev.upgFile, "rb");
         if (f) {
             fseek(f, 0, SEEK_END);
             int32_t n[2] = {0, (int32_t)((ftell(f) + 1023) / 1024)};
-            rewind(f);
-            while (fread(pkg, 1, sizeof pkg, f) > 0) { n[0]++; put(138, n, sizeof n); }
             fclose(f);
+            while (n[0] < n[1]) { n[0]++; put(138, n, sizeof n); }
         });
 }
 
