@@ -1398,7 +1398,7 @@ namespace TorbeLio
                 temparr[j] = (int)loPassLine.Y[loPassLine.Point_num - 1];
             }
 
-            if (hPassSlop > 0)
+            if (hPassSlop > 0 && points.Count > 0)
             {
                 for (int k = 0; k < XPointSize; k++)
                 {
@@ -1651,15 +1651,15 @@ namespace TorbeLio
                 float d4 = calFreqToX(x_fc / 4);
                 float d5 = calFreqToX(x_fc / 8);
                 float d6 = calFreqToX(x_fc / 16);
-                // For cutoffs at or below 32 or 64 Hz, the sub-octave points fall below 20 Hz.
-                // Fixed negative x values are used instead, keeping X ascending; the fill loops
-                // skip x < 0.
-                float d7 = -32;
+                // For cutoffs at or below 32 or 64 Hz, x_fc / 32 or x_fc / 64 can round to 0 Hz.
+                // Points 32 px left of the next one are used instead, keeping X ascending; the
+                // fill loops skip x < 0.
+                float d7 = d6 - 32;
                 if (x_fc > 32)
                 {
                     d7 = calFreqToX(x_fc / 32);
                 }
-                float d8 = -64;
+                float d8 = d7 - 32;
                 if (x_fc > 64)
                 {
                     d8 = calFreqToX(x_fc / 64);

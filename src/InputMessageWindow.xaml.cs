@@ -326,7 +326,7 @@ namespace TorbeLio
             TextBox tb = sender as TextBox;
             // Tag is set only by the GotFocus handler. If it is still null, the unboxing cast
             // would throw.
-            if (e.LeftButton == MouseButtonState.Pressed && (bool)(tb.Tag))
+            if (e.ChangedButton == MouseButton.Left && (bool)(tb.Tag))
             {
                 tb.SelectAll();
             }

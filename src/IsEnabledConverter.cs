@@ -13,9 +13,9 @@ namespace TorbeLio
         {
             if (value == null)
             {
-                throw new NotImplementedException();
+                return System.Windows.DependencyProperty.UnsetValue;
             }
-            // A non-bool value throws InvalidCastException here; null is rejected above.
+            // A non-bool value throws InvalidCastException here; null takes the binding's fallback above.
             return !(bool)value;
         }
 

@@ -1801,14 +1801,14 @@ namespace TorbeLio
                 case 0x07:
                     if (isHiPass)
                     {
-                        commonData.settingData.highFreq7.ChSelected = 0x40;
+                        SetLinkChannelData(ref commonData.settingData.highFreq7, curChNo);
                         commonData.settingData.highFreq7.FreqH = tempFreqH;
                         commonData.settingData.highFreq7.FreqL = tempFreqL;
                         SelsaVikDSPToolAPI.APISetHighFreq(ref commonData.settingData.highFreq7);
                     }
                     else
                     {
-                        commonData.settingData.lowFreq7.ChSelected = 0x40;
+                        SetChannelData(ref commonData.settingData.lowFreq7, curChNo);
                         commonData.settingData.lowFreq7.FreqH = tempFreqH;
                         commonData.settingData.lowFreq7.FreqL = tempFreqL;
                         SelsaVikDSPToolAPI.APISetLowFreq(ref commonData.settingData.lowFreq7);
@@ -1817,7 +1817,7 @@ namespace TorbeLio
                 case 0x08:
                     if (isHiPass)
                     {
-                        commonData.settingData.highFreq8.ChSelected = 0x80;
+                        SetLinkChannelData(ref commonData.settingData.highFreq8, curChNo);
                         commonData.settingData.highFreq8.FreqH = tempFreqH;
                         commonData.settingData.highFreq8.FreqL = tempFreqL;
 
@@ -1825,7 +1825,7 @@ namespace TorbeLio
                     }
                     else
                     {
-                        commonData.settingData.lowFreq8.ChSelected = 0x80;
+                        SetChannelData(ref commonData.settingData.lowFreq8, curChNo);
                         commonData.settingData.lowFreq8.FreqH = tempFreqH;
                         commonData.settingData.lowFreq8.FreqL = tempFreqL;
 
@@ -2217,6 +2217,8 @@ namespace TorbeLio
                 {
                     commonData.settingData.curChFilter.Reserve = (byte)0;  //分频方式
                     curChNo = 1;
+                    inChannelChanged();
+                    updateChartLine(curChNo, 0, true);
                     if (mDevice.IsConnected == 0)
                     {
                         for (int i = 0; i < GridChannel.CH_MAX; i++)
@@ -2659,8 +2661,8 @@ namespace TorbeLio
 
         private void timerDownTriger_Elapsed(object sender, ElapsedEventArgs e)
         {
-            timerUpTriger.Enabled = false;
-            timerUp.Enabled = true;
+            timerDownTriger.Enabled = false;
+            timerDown.Enabled = true;
         }
 
         private void timerDown_Elapsed(object sender, ElapsedEventArgs e)

@@ -31,10 +31,9 @@ namespace TorbeLio
             Microsoft.Win32.OpenFileDialog dlg = new Microsoft.Win32.OpenFileDialog();
             dlg.DefaultExt = "bin|img";
             dlg.Filter = "Bin Files(*.bin)|*.bin|Img Files(*.img)|*.img|All Files(*.*)|*.*";
-            dlg.ShowDialog();
-            // Cancelling leaves FileName empty, which clears the path, and the upgrade button then
-            // does nothing.
-            tb_fileUpgrade.Text = dlg.FileName;
+            // Cancelling keeps the path chosen before.
+            if (dlg.ShowDialog() == true)
+                tb_fileUpgrade.Text = dlg.FileName;
         }
         ///解析升级包
         private void ParseUpgradeFile()

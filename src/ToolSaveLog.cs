@@ -46,7 +46,7 @@ namespace TorbeLio
         /// <param name="info">写入日志的内容</param>
         private static void WriteLog(string className, string infoLevel, string info)
         {
-            string createPath = "c:\\Users\\" + System.Environment.UserName + "\\" + "DRADETIA";
+            string createPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.UserProfile) + "\\" + "DRADETIA";
             try
             {
                 if (!Directory.Exists(createPath))
@@ -63,10 +63,12 @@ namespace TorbeLio
                     File.Create(fileName).Close();
                 }
                 string log = string.Format("[ {0} ] {1}  {2}  {3}", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), className, infoLevel, info);
-                StreamWriter sw = File.AppendText(fileName);
-                sw.WriteLine(log);
-                sw.Flush();
-                sw.Close();
+                using (StreamWriter sw = File.AppendText(fileName))
+                {
+                    sw.WriteLine(log);
+                    sw.Flush();
+                    sw.Close();
+                }
             }
             catch (Exception)
             {

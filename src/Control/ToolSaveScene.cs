@@ -53,13 +53,18 @@ namespace TorbeLio.Control
 
         /// <summary>
         /// BackgroundWorker raises this on the thread that started the worker, so closing the
-        /// window here runs on that thread rather than the worker thread.
+        /// window here runs on that thread rather than the worker thread. A worker that failed
+        /// has its error shown in a tip box.
         /// </summary>
         private void workerCompleted(object sender, RunWorkerCompletedEventArgs args)
         {
             if (mWin != null)
             {
                 mWin.Close();
+            }
+            if (args.Error != null)
+            {
+                new WindowAbout(WindowAbout.WType.TIPS3, args.Error.Message).Show();
             }
         }
         /// <summary>
@@ -403,6 +408,7 @@ namespace TorbeLio.Control
             catch (Exception ex)
             {
                 Console.WriteLine("SaveSceneData error:" + ex.ToString());
+                throw;
             }
         }
 
@@ -421,10 +427,10 @@ namespace TorbeLio.Control
             }
             catch (Exception)
             {
-
+                throw;
             }
-            // A file that cannot be read, or is shorter than the two identifying bytes, is ignored
-            // without telling the UI.
+            // A file shorter than the two identifying bytes is ignored without telling the UI; one
+            // that cannot be read ends the worker with its error, which workerCompleted shows.
             if (readDdata == null || readDdata.Length < 2)
             {
                 return;
