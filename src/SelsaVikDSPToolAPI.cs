@@ -190,7 +190,7 @@ namespace TorbeLio
                     break;
                 case commonData.commandID.cmdSendSavePreset:
                     {
-                        APIGetManagerPreset(ref commonData.settingData.savePresetType, ref commonData.settingData.savePresetMode);
+                        APIGetSavePreset(ref commonData.settingData.savePresetType, ref commonData.settingData.savePresetMode);
 
                         mCbk.DLLUpdateUI(commonData.commandID.cmdSendSavePreset); //回调应立即调用          
                     }
@@ -198,7 +198,7 @@ namespace TorbeLio
 
                 case commonData.commandID.cmdSendDeletePreset:
                     {
-                        APIGetManagerPreset(ref commonData.settingData.deletePresetType, ref commonData.settingData.deletePresetMode);
+                        APIGetDeletePreset(ref commonData.settingData.deletePresetType, ref commonData.settingData.deletePresetMode);
 
                         mCbk.DLLUpdateUI(commonData.commandID.cmdSendDeletePreset); //回调应立即调用          
                     }
@@ -1008,11 +1008,6 @@ namespace TorbeLio
 
                 case commonData.commandID.cmdMcuSendSceneName:
                     {
-                        // allSceneName holds 10 entries. Once the stored index reaches 10, the
-                        // reply is dropped before the buffer is read.
-                        if (commonData.settingData.curSceneNameIdx >= 10)    //arrary size:10
-                            break;
-
                         // A 12-byte buffer covers the two header bytes plus a name of at most 10
                         // bytes, which the check below enforces.
                         byte[] bData = new byte[12];
@@ -1031,6 +1026,10 @@ namespace TorbeLio
                         // The second byte is a 1-based scene number, so it becomes a 0-based index
                         // into allSceneName. For example, 1 selects slot 0.
                         commonData.settingData.curSceneNameIdx = (byte)(bData[1] - (byte)1);
+                        // allSceneName holds 10 entries. A scene number of 0 or above 10 gives an
+                        // index of 10 or more, and the reply is dropped.
+                        if (commonData.settingData.curSceneNameIdx >= 10)    //arrary size:10
+                            break;
                         Array.Copy(bData, 2, name, 0, length);
                         // The name bytes are decoded with the system's default ANSI code page,
                         // matching the CharSet.Ansi used across the driver calls.
@@ -3054,13 +3053,13 @@ namespace TorbeLio
             #region high low Filter init
             ////high filter
             initFreqDividerHigh(ref commonData.settingData.highFreq1, ref commonData.settingData.highSlope1, 1);
-            // Crossover defaults are applied to channels 1 to 6 here. The fields for channels 7
-            // and 8 keep their current values.
             initFreqDividerHigh(ref commonData.settingData.highFreq2, ref commonData.settingData.highSlope2, 2);
             initFreqDividerHigh(ref commonData.settingData.highFreq3, ref commonData.settingData.highSlope3, 3);
             initFreqDividerHigh(ref commonData.settingData.highFreq4, ref commonData.settingData.highSlope4, 4);
             initFreqDividerHigh(ref commonData.settingData.highFreq5, ref commonData.settingData.highSlope5, 5);
             initFreqDividerHigh(ref commonData.settingData.highFreq6, ref commonData.settingData.highSlope6, 6);
+            initFreqDividerHigh(ref commonData.settingData.highFreq7, ref commonData.settingData.highSlope7, 7);
+            initFreqDividerHigh(ref commonData.settingData.highFreq8, ref commonData.settingData.highSlope8, 8);
 
             ////low filter
             initFreqDividerLow(ref commonData.settingData.lowFreq1, ref commonData.settingData.lowSlope1, 1);
@@ -3069,6 +3068,8 @@ namespace TorbeLio
             initFreqDividerLow(ref commonData.settingData.lowFreq4, ref commonData.settingData.lowSlope4, 4);
             initFreqDividerLow(ref commonData.settingData.lowFreq5, ref commonData.settingData.lowSlope5, 5);
             initFreqDividerLow(ref commonData.settingData.lowFreq6, ref commonData.settingData.lowSlope6, 6);
+            initFreqDividerLow(ref commonData.settingData.lowFreq7, ref commonData.settingData.lowSlope7, 7);
+            initFreqDividerLow(ref commonData.settingData.lowFreq8, ref commonData.settingData.lowSlope8, 8);
 
             ////delay
             commonData.settingData.chDelay1.DelayH = 0;

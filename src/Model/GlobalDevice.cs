@@ -195,14 +195,14 @@ namespace TorbeLio.Model
                 // a 1-based scene number, so 3 marks Scenes[2].
                 if (seldScene != value)
                 {
-                    if (seldScene != -1)
+                    if (seldScene > 0)
                     {
                         this.Scenes[seldScene - 1].IsSelected = 0;
                         PropertyChanged(this, new PropertyChangedEventArgs("Scenes"));
                     }
+                    seldScene = value;
                     if (value > 0)
                     {
-                        seldScene = value;
                         this.Scenes[seldScene - 1].IsSelected = 1;
                         PropertyChanged(this, new PropertyChangedEventArgs("Scenes"));
                     }

@@ -641,13 +641,13 @@ namespace TorbeLio.Model
                     linkedChanel.HiPassFreq = this.hiPassFreq;
                     linkedChanel.HiSlopeIndex = this.hiSlopeIndex;
                     linkedChanel.LowPassFreq = this.lowPassFreq;
-                    linkedChanel.lowSlopeIndex = this.lowSlopeIndex;
+                    linkedChanel.LowSlopeIndex = this.lowSlopeIndex;
 
                     switch (this.linkNo)
                     {
                         case 0:
-                            // The level is cast straight to byte with no offset.
-                            commonData.settingData.ch1Level = (byte)linkedChanel.VolGain;                            
+                            // The level is sent in half-dB steps offset by 60 dB, as the level slider sends it.
+                            commonData.settingData.ch1Level = (byte)((linkedChanel.VolGain + 60) * 2);                            
                             UISetHiLoFreqAndSlope(ref commonData.settingData.highFreq1, ref commonData.settingData.highSlope1, ref commonData.settingData.lowFreq1, ref commonData.settingData.lowSlope1);
 
                             UISetEQParameter(ref commonData.settingData.chEqState1, ref commonData.settingData.inEqState1
@@ -655,7 +655,7 @@ namespace TorbeLio.Model
 
                             break;
                         case 1:
-                            commonData.settingData.ch2Level = (byte)linkedChanel.VolGain;
+                            commonData.settingData.ch2Level = (byte)((linkedChanel.VolGain + 60) * 2);
                             UISetHiLoFreqAndSlope(ref commonData.settingData.highFreq2, ref commonData.settingData.highSlope2, ref commonData.settingData.lowFreq2, ref commonData.settingData.lowSlope2);
                            
                             UISetEQParameter(ref commonData.settingData.chEqState2, ref commonData.settingData.inEqState2
@@ -664,27 +664,27 @@ namespace TorbeLio.Model
 
                         case 2:
 
-                            commonData.settingData.ch3Level = (byte)linkedChanel.VolGain;
+                            commonData.settingData.ch3Level = (byte)((linkedChanel.VolGain + 60) * 2);
                             UISetHiLoFreqAndSlope(ref commonData.settingData.highFreq3, ref commonData.settingData.highSlope3, ref commonData.settingData.lowFreq3, ref commonData.settingData.lowSlope3);
 
                             UISetEQParameter(ref commonData.settingData.chEqState3, ref commonData.settingData.inEqState3
                                  , linkedChanel.Freqs, linkedChanel.Gains, linkedChanel.Eqs);
                             break;
                         case 3:
-                            commonData.settingData.ch4Level = (byte)linkedChanel.VolGain;
+                            commonData.settingData.ch4Level = (byte)((linkedChanel.VolGain + 60) * 2);
                             UISetHiLoFreqAndSlope(ref commonData.settingData.highFreq4, ref commonData.settingData.highSlope4, ref commonData.settingData.lowFreq4, ref commonData.settingData.lowSlope4);
 
                             UISetEQParameter(ref commonData.settingData.chEqState4, ref commonData.settingData.inEqState4
                                  , linkedChanel.Freqs, linkedChanel.Gains, linkedChanel.Eqs);
                             break;
                         case 4:
-                            commonData.settingData.ch5Level = (byte)linkedChanel.VolGain;
+                            commonData.settingData.ch5Level = (byte)((linkedChanel.VolGain + 60) * 2);
                             UISetHiLoFreqAndSlope(ref commonData.settingData.highFreq5, ref commonData.settingData.highSlope5, ref commonData.settingData.lowFreq5, ref commonData.settingData.lowSlope5);
                             UISetEQParameter(ref commonData.settingData.chEqState5, ref commonData.settingData.inEqState5
                                             , linkedChanel.Freqs, linkedChanel.Gains, linkedChanel.Eqs);
                             break;
                         case 5:
-                            commonData.settingData.ch6Level = (byte)linkedChanel.VolGain;
+                            commonData.settingData.ch6Level = (byte)((linkedChanel.VolGain + 60) * 2);
                             UISetHiLoFreqAndSlope(ref commonData.settingData.highFreq6, ref commonData.settingData.highSlope6, ref commonData.settingData.lowFreq6, ref commonData.settingData.lowSlope6);
 
                             UISetEQParameter(ref commonData.settingData.chEqState6, ref commonData.settingData.inEqState6
@@ -917,12 +917,14 @@ namespace TorbeLio.Model
                 315, 400, 500, 630, 800, 1000, 1250, 1600,2000, 2500,
                 3150, 4000, 5000, 6300, 8000, 10000, 12500, 16000,20000};
             this.Gains = new float[BAND_MAX];
-            syncLinkChData(null, this.Gains, null);
+            syncLinkChData(this.Freqs, this.Gains, this.Eqs);
             // After a reset, lastGains points at the same zeroed array as gains.
             lastGains = gains;
             if (linkedChanel != null)
             {
                 linkedChanel.Gains = this.Gains;
+                this.freqs.CopyTo(linkedChanel.Freqs, 0);
+                this.eqs.CopyTo(linkedChanel.Eqs, 0);
             }
         }
 

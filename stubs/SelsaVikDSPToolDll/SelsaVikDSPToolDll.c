@@ -243,7 +243,10 @@ GETTER(GetPowerOffTime, SV_Struct_PowerOffTime, 0)
 GETTER(GetResetToFactory, SV_Struct_ResetToFactory, 0)
 void GetSceneName(uint8_t *name) { memcpy(name, rec, 12); }
 void GetInputLevel(uint8_t *inputCh, uint8_t *level) { *inputCh = rec[0]; *level = rec[1]; }
-void GetManagerPreset(uint8_t *type, uint8_t *mode) { *type = rec[0]; *mode = rec[1]; }
+/* Each preset reply, select 6, save 7 and delete 8, has a record of its own that only its own getter reads. */
+#define PRESET(name, cmd) void name(uint8_t *type, uint8_t *mode) \
+    { static uint8_t r[2]; if (recCmd == (cmd)) memcpy(r, rec, 2); *type = r[0]; *mode = r[1]; }
+PRESET(GetManagerPreset, 6) PRESET(GetSavePreset, 7) PRESET(GetDeletePreset, 8)
 void GetMcuUpgradecurPackageNum(int32_t *cur, int32_t *total) { memcpy(cur, rec, 4); memcpy(total, rec + 4, 4); }
 int32_t GetDataIsReady(uint8_t bType) { (void)bType; return dev.link & 1; }
 

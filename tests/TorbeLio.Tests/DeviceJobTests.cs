@@ -89,7 +89,7 @@ namespace TorbeLio.Tests
             Assert.Equal(2, S.mcuType);
             Assert.Equal((byte)0x80, S.chEqState8[9].ChSelected);
             Assert.Equal(20000, S.chEqState8[9].FreqH << 8 | S.chEqState8[9].FreqL);
-            Assert.Equal((byte)8, S.highFreq8.ChSelected); // channels 7 and 8 come from the device only
+            Assert.Equal((byte)8, S.highFreq8.ChSelected); // the device numbers the channel, initCommData masks it
             Assert.Equal(20, S.highFreq8.FreqH << 8 | S.highFreq8.FreqL);
             Assert.Equal("10", S.allSceneName[9]);
         }
@@ -389,11 +389,16 @@ namespace TorbeLio.Tests
             Inject(C.cmdSendInEqState, 0x03, 1, 0, 100, 0, 99, 0, 30, 0); // not a one-bit mask
             Inject(C.cmdMcuSendSceneName, 2, 3); // empty name
             Inject(C.cmdMcuSendSceneName, 13, 3, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10); // 11-byte name
+            Inject(C.cmdMcuSendSceneName, 3, 0, 65); // no scene 0
+            Inject(C.cmdMcuSendSceneName, 3, 11, 65); // past the 10 scenes
             Inject(C.cmdAskCurUiIdParameter, 3); // only type 4 is reported
             Assert.Empty(Replies());
             Assert.Equal(150, S.chEqState1[9].GainL);
             Assert.Equal(150, S.inEqState1[0].GainL);
             Assert.Equal("3", S.allSceneName[2]);
+            Inject(C.cmdMcuSendSceneName, 3, 2, 65);
+            Assert.Equal(new[] { C.cmdMcuSendSceneName }, Replies());
+            Assert.Equal("A", S.allSceneName[1]);
             Inject(C.cmdAskCurUiIdParameter, 4);
             Assert.Equal(new[] { C.cmdAskCurUiIdParameter }, Replies());
         }

@@ -67,6 +67,8 @@ namespace TorbeLio.Tests
             Assert.Equal(2, s.highSlope1.SlopeValue);
             Assert.Equal(5000, (s.lowFreq1.FreqH << 8) | s.lowFreq1.FreqL);
             Assert.Equal(3, s.lowSlope1.SlopeValue);
+            Assert.Equal(96, s.ch1Level); // (60 - 12) * 2, as CHVolSliderChanged sends it
+            Assert.Equal(3, s.lowSlope2.SlopeValue); // the source's own slot keeps its slope
         }
 
         [Fact]
@@ -114,9 +116,12 @@ namespace TorbeLio.Tests
             Assert.Equal(200, Gain(commonData.settingData.chEqState1[9]));
 
             ch1.invalidata(GridChannel.UPTYPE.FREQ, 0, 30);
+            ch1.invalidata(GridChannel.UPTYPE.EQ, 0, 5f);
             ch1.resetEQ();
             Assert.Equal(0f, ch2.Gains[30]);
             Assert.Equal(20, ch1.Freqs[0]);
+            Assert.Equal(new[] { 20f, 20f, 3f }, new[] { ch2.Freqs[0], Freq(commonData.settingData.inEqState2[0]), ch2.Eqs[0] });
+            Assert.Equal(30, commonData.settingData.inEqState1[0].Peaking_Q);
             Assert.Equal(150, Gain(commonData.settingData.chEqState2[9]));
         }
 
