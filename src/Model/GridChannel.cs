@@ -646,7 +646,8 @@ namespace TorbeLio.Model
                     switch (this.linkNo)
                     {
                         case 0:
-                            // The level is sent in half-dB steps offset by 60 dB, as the level slider sends it.
+                            // The level goes in half-dB steps offset by 60 dB, as the level
+                            // slider sends it.
                             commonData.settingData.ch1Level = (byte)((linkedChanel.VolGain + 60) * 2);                            
                             UISetHiLoFreqAndSlope(ref commonData.settingData.highFreq1, ref commonData.settingData.highSlope1, ref commonData.settingData.lowFreq1, ref commonData.settingData.lowSlope1);
 

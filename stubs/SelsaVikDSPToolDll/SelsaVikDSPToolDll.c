@@ -6,9 +6,9 @@
  * plus three test-only hooks (StubWaitIdle, StubReset, StubInject).
  *
  * Replies: one worker thread takes them from a FIFO queue, stages the reply's record, then calls the
- * registered callback with the command id; the getters copy the staged record out. A Set call only
- * stores and queues, it never calls back itself. Built by tests/TorbeLio.Tests with
- * gcc -shared -fPIC -pthread into SelsaVikDSPToolDll.dll.so.
+ * registered callback with the command id; the getters copy the staged record out (a preset getter, only
+ * its own reply's). A Set call only stores and queues, it never calls back itself. Built by
+ * tests/TorbeLio.Tests with gcc -shared -fPIC -pthread into SelsaVikDSPToolDll.dll.so.
  */
 #include <pthread.h>
 #include <stdint.h>
