@@ -282,10 +282,10 @@ namespace TorbeLio
         public void setArgsEq(int argsEq) {
             isArgsEq = (argsEq==0? false : true);
             for (int i = 0; i <mEllipSize; i++ ){ 
-                TextBox qtb = eqGridCanvas.FindName("F"+i) as TextBox;
-                TextBox qqtb = eqGridCanvas.FindName("Q" + i) as TextBox;
+                TextBox ftb = eqGridCanvas.FindName("F"+i) as TextBox;
+                TextBox qtb = eqGridCanvas.FindName("Q" + i) as TextBox;
+                ftb.Focusable = isArgsEq;
                 qtb.Focusable = isArgsEq;
-                qqtb.Focusable = isArgsEq;
             }
             updateQLabel(mCurElipse);
         }
@@ -699,11 +699,11 @@ namespace TorbeLio
         //forceCalEq return mDaoChannel.IsBypassEQ
         private int updateEqAndGainLine(List<Point> passPoint, bool forceCalEq)
         {
-            int ret = mCurLine;
+            int curLine = mCurLine;
             if (mDaoChannel.LinkNo != -1)
             {
                 updateLineEx(mDaoChannel.LinkNo, passPoint, forceCalEq);
-                mCurLine = ret;
+                mCurLine = curLine;
             }
             if (mCurLine != -1)
             {

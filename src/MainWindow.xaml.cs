@@ -1491,10 +1491,10 @@ namespace TorbeLio
                         {
                             // F0 can be focused only in some chart states; G0 is used when it
                             // cannot.
-                            TextBox resetBtn = EQ_GAIN_grid.FindName("F0") as TextBox;
-                            if (resetBtn.Focusable)
+                            TextBox freqBox = EQ_GAIN_grid.FindName("F0") as TextBox;
+                            if (freqBox.Focusable)
                             {
-                                resetBtn.Focus();
+                                freqBox.Focus();
                             }
                             else
                             {

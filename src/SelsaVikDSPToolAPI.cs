@@ -1241,19 +1241,19 @@ namespace TorbeLio
         
         //格式：输出通道的 40Hz 的 EQ 增益
         [DllImport("SelsaVikDSPToolDll.dll", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
-        public static extern void Get40HzGain(ref byte linkComplete);
+        public static extern void Get40HzGain(ref byte gain40Hz);
 
-        public static void APIGet40HzGain(ref byte linkComplete)
+        public static void APIGet40HzGain(ref byte gain40Hz)
         {
-            Get40HzGain(ref linkComplete);
+            Get40HzGain(ref gain40Hz);
         }//APIGet40HzGain end
         //格式：输出通道的 Clip 指示信号
         [DllImport("SelsaVikDSPToolDll.dll", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
-        public static extern void GetClip(ref byte linkComplete);
+        public static extern void GetClip(ref byte clipData);
 
-        public static void APIGetClip(ref byte linkComplete)
+        public static void APIGetClip(ref byte clipData)
         {
-            GetClip(ref linkComplete);
+            GetClip(ref clipData);
         }//APIGetClip end
 
         #endregion           
@@ -1522,17 +1522,17 @@ namespace TorbeLio
      
         //输出通道的 Slop(斜率和频率
         [DllImport("SelsaVikDSPToolDll.dll", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
-        public static extern void SetSpeakerFrepSlop(IntPtr speakerAssign);
+        public static extern void SetSpeakerFrepSlop(IntPtr allFrepSlop);
 
         //保存预设THD+N（SETUP主页面上的平滑测试功能）使用
         //输出通道的 Slop(斜率和频率)
         //音量控制：Array 6<br />Bytes:Slop  Command ID : 23<br />
         //切换到通讯连接页面和其他页面时，此命令代替getchslope命令
-        public static void APISeSpeakerFrepSlop(ref commonData._AllFreqAndSlop speakerAssign)
+        public static void APISeSpeakerFrepSlop(ref commonData._AllFreqAndSlop allFrepSlop)
         {
             // The slope and frequency structure is written without updating curCmdAPToMcu.
             IntPtr ptr = System.Runtime.InteropServices.Marshal.AllocHGlobal(System.Runtime.InteropServices.Marshal.SizeOf(typeof(commonData._AllFreqAndSlop)));
-            System.Runtime.InteropServices.Marshal.StructureToPtr(speakerAssign, ptr, true);
+            System.Runtime.InteropServices.Marshal.StructureToPtr(allFrepSlop, ptr, true);
             SetSpeakerFrepSlop(ptr);
             System.Runtime.InteropServices.Marshal.FreeHGlobal(ptr);
         }//APISeSpeakerFrepSlop end
@@ -2714,13 +2714,13 @@ namespace TorbeLio
         /// <summary>
         /// 获取处理器平台
         /// </summary>
-        /// <param name="mcuVer"></param>
+        /// <param name="mcuType"></param>
         [DllImport("SelsaVikDSPToolDll.dll", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
-        public static extern void GetMcuType(ref byte mcuVer);
+        public static extern void GetMcuType(ref byte mcuType);
 
-        public static void APIGetMcuType(ref byte mcuVer)
+        public static void APIGetMcuType(ref byte mcuType)
         {
-            GetMcuType(ref mcuVer);
+            GetMcuType(ref mcuType);
         }//APIGetMcuType end
 
 

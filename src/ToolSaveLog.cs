@@ -33,18 +33,16 @@ namespace TorbeLio
         {
             if (LEVEL < 4)
             {
-                // The level text passed here arrives in the className slot of WriteLog, so the
-                // logged columns appear swapped.
                 WriteLog("ERROE", className, info);
             }
         }
         /// <summary>
         /// 将日志信息写入日志文件
         /// </summary>
-        /// <param name="className">类名</param>
         /// <param name="infoLevel">信息级别WARN,ERROR,INFO</param>
+        /// <param name="className">类名</param>
         /// <param name="info">写入日志的内容</param>
-        private static void WriteLog(string className, string infoLevel, string info)
+        private static void WriteLog(string infoLevel, string className, string info)
         {
             string createPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.UserProfile) + "\\" + "DRADETIA";
             try
@@ -62,7 +60,7 @@ namespace TorbeLio
                     // the file again.
                     File.Create(fileName).Close();
                 }
-                string log = string.Format("[ {0} ] {1}  {2}  {3}", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), className, infoLevel, info);
+                string log = string.Format("[ {0} ] {1}  {2}  {3}", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), infoLevel, className, info);
                 using (StreamWriter sw = File.AppendText(fileName))
                 {
                     sw.WriteLine(log);

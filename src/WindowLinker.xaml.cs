@@ -110,13 +110,13 @@ namespace TorbeLio
             chNo -= 1;
             if (mListCopyChannelPair != null)
             {
-                foreach (byte index in mListCopyChannelPair)
+                foreach (byte pairMask in mListCopyChannelPair)
                 {
                     // Each mask holds exactly two channel bits; removing this channel's bit leaves
                     // the partner's bit.
-                    if ((index & (1 << chNo)) == (1 << chNo))
+                    if ((pairMask & (1 << chNo)) == (1 << chNo))
                     {
-                        tempPair = (byte)(index & ~(1 << chNo));
+                        tempPair = (byte)(pairMask & ~(1 << chNo));
                         // The single remaining bit is turned into a 1-based channel number, e.g.
                         // 0x04 gives 3; no match gives 255.
                         switch (tempPair)

@@ -83,27 +83,27 @@ namespace TorbeLio.Control
             byte sum = 0;
             // Fixed capacity; every frame below adds bytes, so more channels or bands must still
             // fit in 4200 bytes.
-            byte[] reflsd = new byte[4200];
-            reflsd[length++] = (byte)App.getMcuType();
-            reflsd[length++] = (byte)App.getVersion();
-            reflsd[length++] = Settings.DATALINKHEAD1;
-            reflsd[length++] = Settings.DATALINKHEAD2;
+            byte[] saveData = new byte[4200];
+            saveData[length++] = (byte)App.getMcuType();
+            saveData[length++] = (byte)App.getVersion();
+            saveData[length++] = Settings.DATALINKHEAD1;
+            saveData[length++] = Settings.DATALINKHEAD2;
             // Mode frame: 9 bytes in all, so the size byte is 6.
-            reflsd[length++] = (byte)(5 + 1);
-            reflsd[length++] = 0;
-            reflsd[length++] = (byte)commonData.commandID.cmdSendMode;
+            saveData[length++] = (byte)(5 + 1);
+            saveData[length++] = 0;
+            saveData[length++] = (byte)commonData.commandID.cmdSendMode;
             // The checksum is the byte-wrapped sum of the command byte and every payload byte
             // after it; the header bytes are not included.
-            sum += reflsd[length - 1];
+            sum += saveData[length - 1];
 
-            reflsd[length++] = (byte)mDevice.CurScene;
-            sum += reflsd[length - 1];
+            saveData[length++] = (byte)mDevice.CurScene;
+            sum += saveData[length - 1];
             
-            reflsd[length++] = 0x00;
-            sum += reflsd[length - 1];
-            reflsd[length++] = 0x00;
-            sum += reflsd[length - 1];
-            reflsd[length++] = (byte)(sum & 0xFF);
+            saveData[length++] = 0x00;
+            sum += saveData[length - 1];
+            saveData[length++] = 0x00;
+            sum += saveData[length - 1];
+            saveData[length++] = (byte)(sum & 0xFF);
 
             // Output EQ: Freqs, Gains and Eqs indexes 21 to 30 are sent as bands 0 to 9 for each
             // channel.
@@ -112,18 +112,18 @@ namespace TorbeLio.Control
                 for (byte i = 21; i < 31; i++)
                 {
                         sum = 0;
-                        reflsd[length++] = Settings.DATALINKHEAD1;
-                        reflsd[length++] = Settings.DATALINKHEAD2;
+                        saveData[length++] = Settings.DATALINKHEAD1;
+                        saveData[length++] = Settings.DATALINKHEAD2;
                         // 15 bytes per frame: 2 head, size, 0, command, 9 payload bytes and the
                         // checksum.
-                        reflsd[length++] = 12;
-                        reflsd[length++] = 0;
-                        reflsd[length++] = (byte)commonData.commandID.cmdSendChEqState;
-                        sum += reflsd[length - 1];
-                        reflsd[length++] = j;
-                        sum += reflsd[length - 1];
-                        reflsd[length++] = (byte)((i - 21) & 0xFF);
-                        sum += reflsd[length - 1];
+                        saveData[length++] = 12;
+                        saveData[length++] = 0;
+                        saveData[length++] = (byte)commonData.commandID.cmdSendChEqState;
+                        sum += saveData[length - 1];
+                        saveData[length++] = j;
+                        sum += saveData[length - 1];
+                        saveData[length++] = (byte)((i - 21) & 0xFF);
+                        sum += saveData[length - 1];
                         int curBandFreq = mChModeList[j].Freqs[i];
                         // Frequency is held to 20 to 20000 Hz and sent high byte first.
                         if (curBandFreq < 20)
@@ -134,10 +134,10 @@ namespace TorbeLio.Control
                         {
                             curBandFreq = 20000;
                         }
-                        reflsd[length++] = (byte)((curBandFreq >> 8) & 0xFF);
-                        sum += reflsd[length - 1];
-                        reflsd[length++] = (byte)((curBandFreq) & 0xFF);
-                        sum += reflsd[length - 1];
+                        saveData[length++] = (byte)((curBandFreq >> 8) & 0xFF);
+                        sum += saveData[length - 1];
+                        saveData[length++] = (byte)((curBandFreq) & 0xFF);
+                        sum += saveData[length - 1];
                         // Gain is sent as tenths of a dB offset by 150 and held to 0 to 250, for
                         // example -3.5 dB gives 115; this covers -15 to +10 dB.
                         int curBandGain = (int)(mChModeList[j].Gains[i] * 10 + 150);
@@ -149,13 +149,13 @@ namespace TorbeLio.Control
                         {
                             curBandGain = 250;
                         }
-                        reflsd[length++] = (byte)((curBandGain >> 8) & 0xFF);
-                        sum += reflsd[length - 1];
-                        reflsd[length++] = (byte)((curBandGain) & 0xFF);
-                        sum += reflsd[length - 1];
+                        saveData[length++] = (byte)((curBandGain >> 8) & 0xFF);
+                        sum += saveData[length - 1];
+                        saveData[length++] = (byte)((curBandGain) & 0xFF);
+                        sum += saveData[length - 1];
 
-                        reflsd[length++] = 7;
-                        sum += reflsd[length - 1];
+                        saveData[length++] = 7;
+                        sum += saveData[length - 1];
 
                         // Q is sent as tenths, for example 0.7 gives 7, and held to 1 to 100.
                         byte curQ = (byte)(mChModeList[j].Eqs[i] * 10);
@@ -167,12 +167,12 @@ namespace TorbeLio.Control
                         {
                             curQ = 100;
                         }
-                        reflsd[length++] = curQ;
-                        sum += reflsd[length - 1];
+                        saveData[length++] = curQ;
+                        sum += saveData[length - 1];
 
-                        reflsd[length++] = 14;
-                        sum += reflsd[length - 1];
-                        reflsd[length++] = sum;
+                        saveData[length++] = 14;
+                        sum += saveData[length - 1];
+                        saveData[length++] = sum;
                 }
             } 
 
@@ -184,16 +184,16 @@ namespace TorbeLio.Control
                 for (byte i = 0; i < 21; i++)
                 {
                     sum = 0;
-                    reflsd[length++] = Settings.DATALINKHEAD1;
-                    reflsd[length++] = Settings.DATALINKHEAD2;
-                    reflsd[length++] = 12;
-                    reflsd[length++] = 0;
-                    reflsd[length++] = (byte)commonData.commandID.cmdSendInEqState;
-                    sum += reflsd[length - 1];
-                    reflsd[length++] = j;
-                    sum += reflsd[length - 1];
-                    reflsd[length++] = (byte)(i & 0xFF);
-                    sum += reflsd[length - 1];
+                    saveData[length++] = Settings.DATALINKHEAD1;
+                    saveData[length++] = Settings.DATALINKHEAD2;
+                    saveData[length++] = 12;
+                    saveData[length++] = 0;
+                    saveData[length++] = (byte)commonData.commandID.cmdSendInEqState;
+                    sum += saveData[length - 1];
+                    saveData[length++] = j;
+                    sum += saveData[length - 1];
+                    saveData[length++] = (byte)(i & 0xFF);
+                    sum += saveData[length - 1];
                     int curBandFreq = mChModeList[j].Freqs[i];
                     if (curBandFreq < 20)
                     {
@@ -203,10 +203,10 @@ namespace TorbeLio.Control
                     {
                         curBandFreq = 20000;
                     }
-                    reflsd[length++] = (byte)((curBandFreq >> 8) & 0xFF);
-                    sum += reflsd[length - 1];
-                    reflsd[length++] = (byte)((curBandFreq) & 0xFF);
-                    sum += reflsd[length - 1];
+                    saveData[length++] = (byte)((curBandFreq >> 8) & 0xFF);
+                    sum += saveData[length - 1];
+                    saveData[length++] = (byte)((curBandFreq) & 0xFF);
+                    sum += saveData[length - 1];
                     int curBandGain = (int)(mChModeList[j].Gains[i] * 10 + 150);
                     if (curBandGain < 0)
                     {
@@ -216,13 +216,13 @@ namespace TorbeLio.Control
                     {
                         curBandGain = 250;
                     }
-                    reflsd[length++] = (byte)((curBandGain >> 8) & 0xFF);
-                    sum += reflsd[length - 1];
-                    reflsd[length++] = (byte)((curBandGain) & 0xFF);
-                    sum += reflsd[length - 1];
+                    saveData[length++] = (byte)((curBandGain >> 8) & 0xFF);
+                    sum += saveData[length - 1];
+                    saveData[length++] = (byte)((curBandGain) & 0xFF);
+                    sum += saveData[length - 1];
 
-                    reflsd[length++] = 7;
-                    sum += reflsd[length - 1];
+                    saveData[length++] = 7;
+                    sum += saveData[length - 1];
 
                     byte curQ = (byte)(mChModeList[j].Eqs[i] * 10);
                     if (curQ < 1)
@@ -233,52 +233,52 @@ namespace TorbeLio.Control
                     {
                         curQ = 100;
                     }
-                    reflsd[length++] = curQ;
-                    sum += reflsd[length - 1];
+                    saveData[length++] = curQ;
+                    sum += saveData[length - 1];
 
-                    reflsd[length++] = 14;
-                    sum += reflsd[length - 1];
-                    reflsd[length++] = sum;
+                    saveData[length++] = 14;
+                    sum += saveData[length - 1];
+                    saveData[length++] = sum;
                 }
             }
             sum = 0;
             //写入各声道音量index
-            reflsd[length++] = Settings.DATALINKHEAD1;
-            reflsd[length++] = Settings.DATALINKHEAD2;
+            saveData[length++] = Settings.DATALINKHEAD1;
+            saveData[length++] = Settings.DATALINKHEAD2;
             // Volume frame: one byte per channel, so the size is CH_MAX + 3.
-            reflsd[length++] = (byte)(GridChannel.CH_MAX + 3);
-            reflsd[length++] = 0;
-            reflsd[length++] = (byte)(commonData.commandID.cmdSendChVol);
-            sum += reflsd[length - 1];
+            saveData[length++] = (byte)(GridChannel.CH_MAX + 3);
+            saveData[length++] = 0;
+            saveData[length++] = (byte)(commonData.commandID.cmdSendChVol);
+            sum += saveData[length - 1];
             for (int i = 0; i < GridChannel.CH_MAX; i++)
             {
                 // Volume is sent in half-dB steps offset by 60 dB, for example -10 dB gives 100.
                 // The reader reverses this with /2 - 60.
-                reflsd[length++] =(byte)((mChModeList[i].VolGain + 60)*2);
-                sum += reflsd[length - 1];
+                saveData[length++] =(byte)((mChModeList[i].VolGain + 60)*2);
+                sum += saveData[length - 1];
             }
-            reflsd[length++] = sum;
+            saveData[length++] = sum;
 
             //写入通道静音
             sum = 0;
-            reflsd[length++] = Settings.DATALINKHEAD1;
-            reflsd[length++] = Settings.DATALINKHEAD2;
+            saveData[length++] = Settings.DATALINKHEAD1;
+            saveData[length++] = Settings.DATALINKHEAD2;
             // One payload covers mute and delay: CH_MAX zero bytes, CH_MAX mute bytes, then CH_MAX
             // 16-bit delays. That is 4 * CH_MAX bytes, and the reader's offsets depend on this
             // order.
-            reflsd[length++] = (byte)(GridChannel.CH_MAX * 4 + 3);
-            reflsd[length++] = 0;
-            reflsd[length++] = (byte)(commonData.commandID.cmdSendMute);
-            sum+=reflsd[length - 1];
+            saveData[length++] = (byte)(GridChannel.CH_MAX * 4 + 3);
+            saveData[length++] = 0;
+            saveData[length++] = (byte)(commonData.commandID.cmdSendMute);
+            sum+=saveData[length - 1];
             for(int i = 0; i < GridChannel.CH_MAX; i++)
             {
-                reflsd[length++] = 0;
-                sum += reflsd[length - 1];
+                saveData[length++] = 0;
+                sum += saveData[length - 1];
             }
             for (int i = 0; i < GridChannel.CH_MAX; i++)
             {
-                reflsd[length++] = (byte)mChModeList[i].IsMute;
-                sum += reflsd[length - 1];
+                saveData[length++] = (byte)mChModeList[i].IsMute;
+                sum += saveData[length - 1];
             }
 
             //延时写入
@@ -288,77 +288,77 @@ namespace TorbeLio.Control
                 // Delay is written high byte first. The reader finds it at 2 * CH_MAX bytes into
                 // the payload.
                 var delay = mChModeList[i].DelayValue;
-                reflsd[length++] = (byte)((delay >> 8) & 0xFF);
-                sum += reflsd[length - 1];
-                reflsd[length++] = (byte)(delay & 0xFF);
-                sum += reflsd[length - 1];
+                saveData[length++] = (byte)((delay >> 8) & 0xFF);
+                sum += saveData[length - 1];
+                saveData[length++] = (byte)(delay & 0xFF);
+                sum += saveData[length - 1];
             }
 
-            reflsd[length++] = sum;
+            saveData[length++] = sum;
 
             //写通道分频写
             sum = 0;
-            reflsd[length++] = Settings.DATALINKHEAD1;
-            reflsd[length++] = Settings.DATALINKHEAD2;
+            saveData[length++] = Settings.DATALINKHEAD1;
+            saveData[length++] = Settings.DATALINKHEAD2;
             // Crossover payload, in order: CH_MAX high-pass frequencies (2 bytes each), CH_MAX
             // low-pass frequencies (2 bytes each), CH_MAX high slopes, CH_MAX low slopes, then
             // CH_MAX bytes of 3. That is 7 * CH_MAX bytes.
-            reflsd[length++] = (byte)(GridChannel.CH_MAX * 7 + 3);
-            reflsd[length++] = 0;
-            reflsd[length++] = (byte)(commonData.commandID.cmdSendCrossover);
-            sum += reflsd[length - 1];
+            saveData[length++] = (byte)(GridChannel.CH_MAX * 7 + 3);
+            saveData[length++] = 0;
+            saveData[length++] = (byte)(commonData.commandID.cmdSendCrossover);
+            sum += saveData[length - 1];
 
             for (int i = 0; i < GridChannel.CH_MAX; i++)
             {
-                reflsd[length++] = (byte)(mChModeList[i].HiPassFreq >> 8 & 0xff);
-                sum += reflsd[length - 1];
-                reflsd[length++] = (byte)(mChModeList[i].HiPassFreq  & 0xff);
-                sum += reflsd[length - 1];
+                saveData[length++] = (byte)(mChModeList[i].HiPassFreq >> 8 & 0xff);
+                sum += saveData[length - 1];
+                saveData[length++] = (byte)(mChModeList[i].HiPassFreq  & 0xff);
+                sum += saveData[length - 1];
             }
             for (int i = 0; i < GridChannel.CH_MAX; i++)
             {
-                reflsd[length++] = (byte)(mChModeList[i].LowPassFreq >> 8 & 0xff);
-                sum += reflsd[length - 1];
-                reflsd[length++] = (byte)(mChModeList[i].LowPassFreq  & 0xff);
-                sum += reflsd[length - 1];
+                saveData[length++] = (byte)(mChModeList[i].LowPassFreq >> 8 & 0xff);
+                sum += saveData[length - 1];
+                saveData[length++] = (byte)(mChModeList[i].LowPassFreq  & 0xff);
+                sum += saveData[length - 1];
             }
             for (int i = 0; i < GridChannel.CH_MAX; i++)
             {
-                reflsd[length++] = (byte)mChModeList[i].HiSlopeIndex;
-                sum += reflsd[length - 1];
+                saveData[length++] = (byte)mChModeList[i].HiSlopeIndex;
+                sum += saveData[length - 1];
             }
             for (int i = 0; i < GridChannel.CH_MAX; i++)
             {
-                reflsd[length++] = (byte)mChModeList[i].LowSlopeIndex;
-                sum += reflsd[length - 1];
+                saveData[length++] = (byte)mChModeList[i].LowSlopeIndex;
+                sum += saveData[length - 1];
             }
             for (int i = 0; i < GridChannel.CH_MAX; i++)
             {
-                reflsd[length++] = 3;
-                sum += reflsd[length - 1];
+                saveData[length++] = 3;
+                sum += saveData[length - 1];
             }
 
-            reflsd[length++] = sum;
+            saveData[length++] = sum;
 
             //喇叭类型
             
             sum = 0;
-            reflsd[length++] = Settings.DATALINKHEAD1;
-            reflsd[length++] = Settings.DATALINKHEAD2;
+            saveData[length++] = Settings.DATALINKHEAD1;
+            saveData[length++] = Settings.DATALINKHEAD2;
             // Speaker payload: a position byte and a type byte per channel, then the link mask and
             // two zero bytes, giving CH_MAX * 2 + 3 bytes. The reader takes the mask as the
             // copy-parameter channel selection.
-            reflsd[length++] = (byte)(GridChannel.CH_MAX * 2 +6);
-            reflsd[length++] = 0;
-            reflsd[length++] = (byte)(commonData.commandID.cmdSendSpeakerType);
+            saveData[length++] = (byte)(GridChannel.CH_MAX * 2 +6);
+            saveData[length++] = 0;
+            saveData[length++] = (byte)(commonData.commandID.cmdSendSpeakerType);
 
-            sum += reflsd[length - 1];
+            sum += saveData[length - 1];
             for (int i = 0; i < GridChannel.CH_MAX; i++)
             {
-                reflsd[length++] = mChModeList[i].getSpeakerPos();
-                sum += reflsd[length - 1];
-                reflsd[length++] = mChModeList[i].getSpeakerType();
-                sum += reflsd[length - 1];
+                saveData[length++] = mChModeList[i].getSpeakerPos();
+                sum += saveData[length - 1];
+                saveData[length++] = mChModeList[i].getSpeakerType();
+                sum += saveData[length - 1];
             }
           
 
@@ -373,35 +373,35 @@ namespace TorbeLio.Control
                     linkNo |= (byte)(1 << (i ));
                 }
             }
-            reflsd[length++] = linkNo;
-            sum += reflsd[length - 1];
+            saveData[length++] = linkNo;
+            sum += saveData[length - 1];
             // These two zero bytes are left out of the checksum; since they are zero, the sum is
             // the same either way.
-            reflsd[length++] = 0;
-            reflsd[length++] = 0;
+            saveData[length++] = 0;
+            saveData[length++] = 0;
 
-            reflsd[length++] = sum;
+            saveData[length++] = sum;
             sum = 0;
-            reflsd[length++] = Settings.DATALINKHEAD1;
-            reflsd[length++] = Settings.DATALINKHEAD2;
-            reflsd[length++] = 6;
-            reflsd[length++] = 0;
-            reflsd[length++] = (byte)commonData.commandID.cmdSendMode;
-            sum += reflsd[length - 1];
+            saveData[length++] = Settings.DATALINKHEAD1;
+            saveData[length++] = Settings.DATALINKHEAD2;
+            saveData[length++] = 6;
+            saveData[length++] = 0;
+            saveData[length++] = (byte)commonData.commandID.cmdSendMode;
+            sum += saveData[length - 1];
             // The closing mode frame has the same 9-byte shape as the first one, with a payload of
             // 1, 0, 0xFF.
-            reflsd[length++] = 1;
-            sum += reflsd[length - 1];
-            reflsd[length++] = 0;
-            sum += reflsd[length - 1];
-            reflsd[length++] = 0xFF;
-            sum += reflsd[length - 1];
-            reflsd[length++] = sum;
+            saveData[length++] = 1;
+            sum += saveData[length - 1];
+            saveData[length++] = 0;
+            sum += saveData[length - 1];
+            saveData[length++] = 0xFF;
+            sum += saveData[length - 1];
+            saveData[length++] = sum;
 
             try
             {
                 FileStream fs = File.Create(filePath);
-                fs.Write(reflsd, 0, length);
+                fs.Write(saveData, 0, length);
                 fs.Flush();
                 fs.Close();
             }

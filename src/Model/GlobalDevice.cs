@@ -283,11 +283,11 @@ namespace TorbeLio.Model
         }
 
         /// <summary>
-        /// Despite its name, curScene here is a 0-based array index, not a scene number.
+        /// pos is a 0-based array index, not a scene number.
         /// </summary>
-        public void sceneExistChanged(int curScene, bool has)
+        public void sceneExistChanged(int pos, bool has)
         {
-            Scenes[curScene].HasScene = has;
+            Scenes[pos].HasScene = has;
             PropertyChanged(this, new PropertyChangedEventArgs("Scenes"));
         }
 
