@@ -147,7 +147,7 @@ namespace TorbeLio
             }
             // dB per pixel assumes the plot height spans DB_MAX (30) dB. For example, a 200 px
             // height gives 0.15 dB/px.
-            mDbPerY = DB_MAX / (float)(mStartY);
+            mDbPerY = DB_MAX / mStartY;
 
             //init ellipe point x
             xEllipAxis = calcXlin();
@@ -304,7 +304,6 @@ namespace TorbeLio
                 isMoveElps = true;
                 mCurElipse = sender as Ellipse;
                 mLastMovePoint = e.GetPosition(elipCanvas);
-                int ei = int.Parse(mCurElipse.Name.Substring(1));
                 isMouseInEQChart = true;
             }
             else if (sender is Label)
@@ -367,15 +366,15 @@ namespace TorbeLio
                     if (hiFreq)
                     {
                         SetChannelData(ref commonData.settingData.highFreq1, band);
-                        commonData.settingData.highFreq1.FreqH = (byte)FreqH;
-                        commonData.settingData.highFreq1.FreqL = (byte)FreqL;
+                        commonData.settingData.highFreq1.FreqH = FreqH;
+                        commonData.settingData.highFreq1.FreqL = FreqL;
                         SelsaVikDSPToolAPI.APISetHighFreq(ref commonData.settingData.highFreq1);
                     }
                     else
                     {
                         SetChannelData(ref commonData.settingData.lowFreq1, band);
-                        commonData.settingData.lowFreq1.FreqH = (byte)FreqH;
-                        commonData.settingData.lowFreq1.FreqL = (byte)FreqL;
+                        commonData.settingData.lowFreq1.FreqH = FreqH;
+                        commonData.settingData.lowFreq1.FreqL = FreqL;
                         SelsaVikDSPToolAPI.APISetLowFreq(ref commonData.settingData.lowFreq1);
                     }
                     break;
@@ -383,15 +382,15 @@ namespace TorbeLio
                     if (hiFreq)
                     {
                         SetChannelData(ref commonData.settingData.highFreq2, band);
-                        commonData.settingData.highFreq2.FreqH = (byte)FreqH;
-                        commonData.settingData.highFreq2.FreqL = (byte)FreqL;
+                        commonData.settingData.highFreq2.FreqH = FreqH;
+                        commonData.settingData.highFreq2.FreqL = FreqL;
                         SelsaVikDSPToolAPI.APISetHighFreq(ref commonData.settingData.highFreq2);
                     }
                     else
                     {
                         SetChannelData(ref commonData.settingData.lowFreq2, band);
-                        commonData.settingData.lowFreq2.FreqH = (byte)FreqH;
-                        commonData.settingData.lowFreq2.FreqL = (byte)FreqL;
+                        commonData.settingData.lowFreq2.FreqH = FreqH;
+                        commonData.settingData.lowFreq2.FreqL = FreqL;
                         SelsaVikDSPToolAPI.APISetLowFreq(ref commonData.settingData.lowFreq2);
                     }
                     break;
@@ -399,15 +398,15 @@ namespace TorbeLio
                     if (hiFreq)
                     {
                         SetChannelData(ref commonData.settingData.highFreq3, band);
-                        commonData.settingData.highFreq3.FreqH = (byte)FreqH;
-                        commonData.settingData.highFreq3.FreqL = (byte)FreqL;
+                        commonData.settingData.highFreq3.FreqH = FreqH;
+                        commonData.settingData.highFreq3.FreqL = FreqL;
                         SelsaVikDSPToolAPI.APISetHighFreq(ref commonData.settingData.highFreq3);
                     }
                     else
                     {
                         SetChannelData(ref commonData.settingData.lowFreq3, band);
-                        commonData.settingData.lowFreq3.FreqH = (byte)FreqH;
-                        commonData.settingData.lowFreq3.FreqL = (byte)FreqL;
+                        commonData.settingData.lowFreq3.FreqH = FreqH;
+                        commonData.settingData.lowFreq3.FreqL = FreqL;
                         SelsaVikDSPToolAPI.APISetLowFreq(ref commonData.settingData.lowFreq3);
                     }
                     break;
@@ -416,15 +415,15 @@ namespace TorbeLio
                     {
 
                         SetChannelData(ref commonData.settingData.highFreq4, band);
-                        commonData.settingData.highFreq4.FreqH = (byte)FreqH;
-                        commonData.settingData.highFreq4.FreqL = (byte)FreqL;
+                        commonData.settingData.highFreq4.FreqH = FreqH;
+                        commonData.settingData.highFreq4.FreqL = FreqL;
                         SelsaVikDSPToolAPI.APISetHighFreq(ref commonData.settingData.highFreq4);
                     }
                     else
                     {
                         SetChannelData(ref commonData.settingData.lowFreq4, band);
-                        commonData.settingData.lowFreq4.FreqH = (byte)FreqH;
-                        commonData.settingData.lowFreq4.FreqL = (byte)FreqL;
+                        commonData.settingData.lowFreq4.FreqH = FreqH;
+                        commonData.settingData.lowFreq4.FreqL = FreqL;
                         SelsaVikDSPToolAPI.APISetLowFreq(ref commonData.settingData.lowFreq4);
                     }
                     break;
@@ -432,16 +431,16 @@ namespace TorbeLio
                     if (hiFreq)
                     {
                         SetChannelData(ref commonData.settingData.highFreq5, band);
-                        commonData.settingData.highFreq5.FreqH = (byte)FreqH;
-                        commonData.settingData.highFreq5.FreqL = (byte)FreqL;
+                        commonData.settingData.highFreq5.FreqH = FreqH;
+                        commonData.settingData.highFreq5.FreqL = FreqL;
                         SelsaVikDSPToolAPI.APISetHighFreq(ref commonData.settingData.highFreq5);
                     }
                     else
                     {
 
                         SetChannelData(ref commonData.settingData.lowFreq5, band);
-                        commonData.settingData.lowFreq5.FreqH = (byte)FreqH;
-                        commonData.settingData.lowFreq5.FreqL = (byte)FreqL;
+                        commonData.settingData.lowFreq5.FreqH = FreqH;
+                        commonData.settingData.lowFreq5.FreqL = FreqL;
                         SelsaVikDSPToolAPI.APISetLowFreq(ref commonData.settingData.lowFreq5);
                     }
                     break;
@@ -449,16 +448,16 @@ namespace TorbeLio
                     if (hiFreq)
                     {
                         SetChannelData(ref commonData.settingData.highFreq6, band);
-                        commonData.settingData.highFreq6.FreqH = (byte)FreqH;
-                        commonData.settingData.highFreq6.FreqL = (byte)FreqL;
+                        commonData.settingData.highFreq6.FreqH = FreqH;
+                        commonData.settingData.highFreq6.FreqL = FreqL;
                         SelsaVikDSPToolAPI.APISetHighFreq(ref commonData.settingData.highFreq6);
                     }
                     else
                     {
 
                         SetChannelData(ref commonData.settingData.lowFreq6, band);
-                        commonData.settingData.lowFreq6.FreqH = (byte)FreqH;
-                        commonData.settingData.lowFreq6.FreqL = (byte)FreqL;
+                        commonData.settingData.lowFreq6.FreqH = FreqH;
+                        commonData.settingData.lowFreq6.FreqL = FreqL;
                         SelsaVikDSPToolAPI.APISetLowFreq(ref commonData.settingData.lowFreq6);
                     }
                     break;
@@ -468,16 +467,16 @@ namespace TorbeLio
                     if (hiFreq)
                     {
                         commonData.settingData.highFreq7.ChSelected = (64);
-                        commonData.settingData.highFreq7.FreqH = (byte)FreqH;
-                        commonData.settingData.highFreq7.FreqL = (byte)FreqL;
+                        commonData.settingData.highFreq7.FreqH = FreqH;
+                        commonData.settingData.highFreq7.FreqL = FreqL;
                         SelsaVikDSPToolAPI.APISetHighFreq(ref commonData.settingData.highFreq7);
                     }
                     else
                     {
 
                         commonData.settingData.lowFreq7.ChSelected = (64);
-                        commonData.settingData.lowFreq7.FreqH = (byte)FreqH;
-                        commonData.settingData.lowFreq7.FreqL = (byte)FreqL;
+                        commonData.settingData.lowFreq7.FreqH = FreqH;
+                        commonData.settingData.lowFreq7.FreqL = FreqL;
                         SelsaVikDSPToolAPI.APISetLowFreq(ref commonData.settingData.lowFreq7);
                     }
                     break;
@@ -486,15 +485,15 @@ namespace TorbeLio
                     {
 
                         commonData.settingData.highFreq8.ChSelected = (128);
-                        commonData.settingData.highFreq8.FreqH = (byte)FreqH;
-                        commonData.settingData.highFreq8.FreqL = (byte)FreqL;
+                        commonData.settingData.highFreq8.FreqH = FreqH;
+                        commonData.settingData.highFreq8.FreqL = FreqL;
                         SelsaVikDSPToolAPI.APISetHighFreq(ref commonData.settingData.highFreq8);
                     }
                     else
                     {
                         commonData.settingData.lowFreq8.ChSelected = (128);
-                        commonData.settingData.lowFreq8.FreqH = (byte)FreqH;
-                        commonData.settingData.lowFreq8.FreqL = (byte)FreqL;
+                        commonData.settingData.lowFreq8.FreqH = FreqH;
+                        commonData.settingData.lowFreq8.FreqL = FreqL;
                         SelsaVikDSPToolAPI.APISetLowFreq(ref commonData.settingData.lowFreq8);
                     }
                     break;
@@ -994,7 +993,6 @@ namespace TorbeLio
                 TextBox tb = sender as TextBox;
                 String text = tb.Name;
                 int band = int.Parse(text.Substring(1));
-                string str = tb.Text;
                 if (e.Key == Key.Down)
                 {
                     if (text.StartsWith("F"))
@@ -1490,7 +1488,7 @@ namespace TorbeLio
             float y = 0;
             if (db == 0)
             {
-                y = (float)mZeroY;
+                y = mZeroY;
                 return y;
             }
             else if (db >=10 ) {
@@ -1498,7 +1496,7 @@ namespace TorbeLio
                 return y;
             }
 			else if (db <=-15 ) {
-				y =(float)mMaxDbY;
+				y =mMaxDbY;
                 return y;
 			}
             y=mZeroY-db*(mStartY/DB_MAX);
@@ -1621,7 +1619,7 @@ namespace TorbeLio
                 // Each octave above the cutoff drops a further q*6 dB in pixels. For example, with
                 // slope 2 and mStartY 200, that is 12 dB or 80 px per octave. The first point is 3
                 // dB below zero at the cutoff.
-                float ll = q * 6 * ((float)mStartY / (float)DB_MAX);
+                float ll = q * 6 * (mStartY / DB_MAX);
                 float f2 = y_gain+ ll;
                 float f3 = f2 + ll;
                 float f4 = f3 + ll;
@@ -1666,7 +1664,7 @@ namespace TorbeLio
                 }
                 float f1 = y_gain + ((0.3f / q) * (mStartY / DB_MAX));
 				float f2 = y_gain + 3 * (mStartY / DB_MAX);
-                float ll = q * 6 * ((float)mStartY / (float)DB_MAX);
+                float ll = q * 6 * (mStartY / DB_MAX);
                 float f3 = y_gain + ll;
                 float f4 = f3 + ll;
                 float f5 = f4 + ll;
@@ -1689,8 +1687,8 @@ namespace TorbeLio
                 // the peak height and the outer points at 0, so the bump adds to whatever lies
                 // beneath it.
                 y_gain = y_gain - mZeroY;
-                float zuodian = (float)y_gain * 0.2f;
-                float youdian = (float)y_gain * 0.8f;
+                float zuodian = y_gain * 0.2f;
+                float youdian = y_gain * 0.8f;
                 float[] xtab = { x_fc - qGap * 10 * 300, x_fc - qGap * 4 * 300, x_fc - qGap * 1 * 300, x_fc,
                          x_fc + qGap * 1 * 300, x_fc + qGap * 4 * 300, x_fc + qGap * 10 * 300
                         };
@@ -1785,7 +1783,7 @@ namespace TorbeLio
 		{
             if (mChartPathList.ContainsKey(channel))
 			{
-				Shape prevShape =(Shape) mChartPathList[channel];
+				Shape prevShape = mChartPathList[channel];
 				lineCanvas.Children.Remove(prevShape);
 				mChartPathList.Remove(channel);
 			}
@@ -1856,7 +1854,7 @@ namespace TorbeLio
         {
             if (mChartPathList.ContainsKey(channel))
             {
-                Shape prevShape = (Shape)mChartPathList[channel];
+                Shape prevShape = mChartPathList[channel];
                 lineCanvas.Children.Remove(prevShape);
                 mChartPathList.Remove(channel);
             }
@@ -2002,7 +2000,7 @@ namespace TorbeLio
                         }
                         if (toSendDataQ)
                         {
-                            commonData.settingData.inEqState1[band].Peaking_Q = (byte)Q;
+                            commonData.settingData.inEqState1[band].Peaking_Q = Q;
                         }
 
                         if (toSendDataGain)
@@ -2023,7 +2021,7 @@ namespace TorbeLio
                         }
                         if (toSendDataQ)
                         {
-                            commonData.settingData.chEqState1[band - 21].Peaking_Q = (byte)Q;
+                            commonData.settingData.chEqState1[band - 21].Peaking_Q = Q;
                         }
 
                         if (toSendDataGain)
@@ -2046,7 +2044,7 @@ namespace TorbeLio
                         }
                         if (toSendDataQ)
                         {
-                            commonData.settingData.inEqState2[band].Peaking_Q = (byte)Q;
+                            commonData.settingData.inEqState2[band].Peaking_Q = Q;
                         }
 
                         if (toSendDataGain)
@@ -2067,7 +2065,7 @@ namespace TorbeLio
                         }
                         if (toSendDataQ)
                         {
-                            commonData.settingData.chEqState2[band - 21].Peaking_Q = (byte)Q;
+                            commonData.settingData.chEqState2[band - 21].Peaking_Q = Q;
                         }
 
                         if (toSendDataGain)
@@ -2090,7 +2088,7 @@ namespace TorbeLio
                         }
                         if (toSendDataQ)
                         {
-                            commonData.settingData.inEqState3[band].Peaking_Q = (byte)Q;
+                            commonData.settingData.inEqState3[band].Peaking_Q = Q;
                         }
 
                         if (toSendDataGain)
@@ -2111,7 +2109,7 @@ namespace TorbeLio
                         }
                         if (toSendDataQ)
                         {
-                            commonData.settingData.chEqState3[band - 21].Peaking_Q = (byte)Q;
+                            commonData.settingData.chEqState3[band - 21].Peaking_Q = Q;
                         }
 
                         if (toSendDataGain)
@@ -2134,7 +2132,7 @@ namespace TorbeLio
                         }
                         if (toSendDataQ)
                         {
-                            commonData.settingData.inEqState4[band].Peaking_Q = (byte)Q;
+                            commonData.settingData.inEqState4[band].Peaking_Q = Q;
                         }
 
                         if (toSendDataGain)
@@ -2155,7 +2153,7 @@ namespace TorbeLio
                         }
                         if (toSendDataQ)
                         {
-                            commonData.settingData.chEqState4[band - 21].Peaking_Q = (byte)Q;
+                            commonData.settingData.chEqState4[band - 21].Peaking_Q = Q;
                         }
 
                         if (toSendDataGain)
@@ -2178,7 +2176,7 @@ namespace TorbeLio
                         }
                         if (toSendDataQ)
                         {
-                            commonData.settingData.inEqState5[band].Peaking_Q = (byte)Q;
+                            commonData.settingData.inEqState5[band].Peaking_Q = Q;
                         }
 
                         if (toSendDataGain)
@@ -2199,7 +2197,7 @@ namespace TorbeLio
                         }
                         if (toSendDataQ)
                         {
-                            commonData.settingData.chEqState5[band - 21].Peaking_Q = (byte)Q;
+                            commonData.settingData.chEqState5[band - 21].Peaking_Q = Q;
                         }
 
                         if (toSendDataGain)
@@ -2222,7 +2220,7 @@ namespace TorbeLio
                         }
                         if (toSendDataQ)
                         {
-                            commonData.settingData.inEqState6[band].Peaking_Q = (byte)Q;
+                            commonData.settingData.inEqState6[band].Peaking_Q = Q;
                         }
 
                         if (toSendDataGain)
@@ -2243,7 +2241,7 @@ namespace TorbeLio
                         }
                         if (toSendDataQ)
                         {
-                            commonData.settingData.chEqState6[band - 21].Peaking_Q = (byte)Q;
+                            commonData.settingData.chEqState6[band - 21].Peaking_Q = Q;
                         }
 
                         if (toSendDataGain)
@@ -2266,7 +2264,7 @@ namespace TorbeLio
                         }
                         if (toSendDataQ)
                         {
-                            commonData.settingData.inEqState7[band].Peaking_Q = (byte)Q;
+                            commonData.settingData.inEqState7[band].Peaking_Q = Q;
                         }
 
                         if (toSendDataGain)
@@ -2287,7 +2285,7 @@ namespace TorbeLio
                         }
                         if (toSendDataQ)
                         {
-                            commonData.settingData.chEqState7[band - 21].Peaking_Q = (byte)Q;
+                            commonData.settingData.chEqState7[band - 21].Peaking_Q = Q;
                         }
 
                         if (toSendDataGain)
@@ -2310,7 +2308,7 @@ namespace TorbeLio
                         }
                         if (toSendDataQ)
                         {
-                            commonData.settingData.inEqState8[band].Peaking_Q = (byte)Q;
+                            commonData.settingData.inEqState8[band].Peaking_Q = Q;
                         }
 
                         if (toSendDataGain)
@@ -2331,7 +2329,7 @@ namespace TorbeLio
                         }
                         if (toSendDataQ)
                         {
-                            commonData.settingData.chEqState8[band - 21].Peaking_Q = (byte)Q;
+                            commonData.settingData.chEqState8[band - 21].Peaking_Q = Q;
                         }
 
                         if (toSendDataGain)

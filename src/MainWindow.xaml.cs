@@ -151,7 +151,7 @@ namespace TorbeLio
         /// </summary>
         private void inCheckLaungage()
         {
-            curLanguage = (LANGUAGE)LANGUAGE.ENGLISH;
+            curLanguage = LANGUAGE.ENGLISH;
             if (System.Threading.Thread.CurrentThread.CurrentCulture.Name.StartsWith("zh"))
             {
                 ResourceDictionary dic = new ResourceDictionary();
@@ -654,7 +654,7 @@ namespace TorbeLio
         {
             for (int i = 0; i < GridChannel.CH_MAX; i++)
             {
-                if (i == (int)(chNo))
+                if (i == chNo)
                 {
                     mChModeList[i].IsSelected = (int)GridChannel.SelectType.SELECT;
                     // LinkNo is the zero-based index of the partner channel, or -1 when the
@@ -680,7 +680,7 @@ namespace TorbeLio
             Label label = mCarLabels[chNo];
             if (label.Parent != null)
             {
-                label.Foreground = (System.Windows.Media.Brush)mColorOrgle;
+                label.Foreground = mColorOrgle;
                 mCarColorLabel = label;
             }
         }
@@ -717,7 +717,7 @@ namespace TorbeLio
             wpanel.Children.Add(carLabel);
             if ((curChNo) == (chNo + 1))
             {
-                carLabel.Foreground = (System.Windows.Media.Brush)mColorOrgle;
+                carLabel.Foreground = mColorOrgle;
                 mCarColorLabel = carLabel;
             }
             light.Visibility = Visibility.Visible;
@@ -957,7 +957,7 @@ namespace TorbeLio
                     gainValue = (chEqState[band - 21].GainH << 8 | chEqState[band - 21].GainL) - 150;
                 }
                 gainValue = gainValue / 10;
-                mChModeList[curChNo - 1].invalidata(GridChannel.UPTYPE.GAIN, (int)band, (float)gainValue);
+                mChModeList[curChNo - 1].invalidata(GridChannel.UPTYPE.GAIN, band, (float)gainValue);
             }
             // Refreshes everything after the per-band updates above.
             mChModeList[curChNo - 1].invalidata(GridChannel.UPTYPE.ALL);
@@ -1350,22 +1350,22 @@ namespace TorbeLio
                 {
                     if (txtBox.Name == "LoPassFreq")
                     {
-                        mChModeList[curChNo - 1].LowPassFreq = (int)(mChModeList[curChNo - 1].LowPassFreq - 1);
+                        mChModeList[curChNo - 1].LowPassFreq = mChModeList[curChNo - 1].LowPassFreq - 1;
                     }
                     else
                     {
-                        mChModeList[curChNo - 1].HiPassFreq = (int)(mChModeList[curChNo - 1].HiPassFreq - 1);
+                        mChModeList[curChNo - 1].HiPassFreq = mChModeList[curChNo - 1].HiPassFreq - 1;
                     }
                 }
                 else
                 {
                     if (txtBox.Name == "LoPassFreq")
                     {
-                        mChModeList[curChNo - 1].LowPassFreq = (int)(mChModeList[curChNo - 1].LowPassFreq + 1);
+                        mChModeList[curChNo - 1].LowPassFreq = mChModeList[curChNo - 1].LowPassFreq + 1;
                     }
                     else
                     {
-                        mChModeList[curChNo - 1].HiPassFreq = (int)(mChModeList[curChNo - 1].HiPassFreq + 1);
+                        mChModeList[curChNo - 1].HiPassFreq = mChModeList[curChNo - 1].HiPassFreq + 1;
                     }
                 }
                 OnFreqTextBoxLostFocus(sender, null);
@@ -2010,7 +2010,7 @@ namespace TorbeLio
             String name = (sender as Button).Name;
             if (name.StartsWith("Pos"))
             {
-                byte scenePos = (byte)byte.Parse(name.Substring(3));
+                byte scenePos = byte.Parse(name.Substring(3));
                 if (scenePos == curScenePos || (tipsBox != null && tipsBox.IsVisible))
                 {
                     System.Console.WriteLine("\r\n OnClickScenePos click same scene pos: " + curScenePos);
@@ -2857,7 +2857,6 @@ namespace TorbeLio
         //设置高低通通道分频数据
         private void SendHiLoFreqDivider(byte chNo, bool bDefault, bool bSendToMcu)
         {
-            byte chType = mChModeList[chNo - 1].getSpeakerPos();
             byte spkType = mChModeList[chNo - 1].getSpeakerType();
 
             commonData._HighFreq highfreq = default(commonData._HighFreq);
@@ -3029,7 +3028,7 @@ namespace TorbeLio
             mChModeList[chNo - 1].LowSlopeIndex = lowSlope.SlopeValue;
             if (bSendToMcu)
             {
-                SetLinkChannelData(ref highfreq, (byte)curChNo);
+                SetLinkChannelData(ref highfreq, curChNo);
             }
 
             // May run from a device callback thread. The redraw is marshalled to the UI thread,
@@ -3214,7 +3213,7 @@ namespace TorbeLio
             SaveFileDialog saveFile = new SaveFileDialog();
             saveFile.Filter = "Bin Files(*.bin)|*.bin|Img Files(*.img)|*.img|All Files(*.*)|*.*";
             saveFile.FileName = "Pos" + curScenePos + ".bin";
-            saveFile.InitialDirectory = Environment.CurrentDirectory.ToString();      //初始目录为当前路径;
+            saveFile.InitialDirectory = Environment.CurrentDirectory;      //初始目录为当前路径;
             if (saveFile.ShowDialog() == true)
             {
                 winLoading = new WindowAbout(WindowAbout.WType.TIPS2, TryFindResource("exporting_curScene") as string);

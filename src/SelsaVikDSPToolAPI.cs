@@ -84,7 +84,7 @@ namespace TorbeLio
             // The caller must keep the delegate instance referenced for as long as it stays
             // registered. Otherwise the garbage collector may collect it while the driver still
             // holds the pointer.
-            RegisterCallback((UIDataReceived)fun);
+            RegisterCallback(fun);
         }//APIRegisterCallback end
 
         /// <summary>
@@ -102,13 +102,9 @@ namespace TorbeLio
                 return;
             }
 
-            commonData.commandID CMD;
             // The 16-bit driver ID is cast directly onto commandID, so the enum values must match
             // the driver's numbering.
-            CMD = (commonData.commandID)u16CmdID;
-
-
-            switch (CMD)
+            switch ((commonData.commandID)u16CmdID)
             {
                 case commonData.commandID.cmdSendMainVolume:
                     {
@@ -1025,7 +1021,7 @@ namespace TorbeLio
                         byte[] name = new byte[length];
                         // The second byte is a 1-based scene number, so it becomes a 0-based index
                         // into allSceneName. For example, 1 selects slot 0.
-                        commonData.settingData.curSceneNameIdx = (byte)(bData[1] - (byte)1);
+                        commonData.settingData.curSceneNameIdx = (byte)(bData[1] - 1);
                         // allSceneName holds 10 entries. A scene number of 0 or above 10 gives an
                         // index of 10 or more, and the reply is dropped.
                         if (commonData.settingData.curSceneNameIdx >= 10)    //arrary size:10

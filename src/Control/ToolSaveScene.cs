@@ -89,7 +89,7 @@ namespace TorbeLio.Control
             saveData[length++] = Settings.DATALINKHEAD1;
             saveData[length++] = Settings.DATALINKHEAD2;
             // Mode frame: 9 bytes in all, so the size byte is 6.
-            saveData[length++] = (byte)(5 + 1);
+            saveData[length++] = 6;
             saveData[length++] = 0;
             saveData[length++] = (byte)commonData.commandID.cmdSendMode;
             // The checksum is the byte-wrapped sum of the command byte and every payload byte
@@ -103,7 +103,7 @@ namespace TorbeLio.Control
             sum += saveData[length - 1];
             saveData[length++] = 0x00;
             sum += saveData[length - 1];
-            saveData[length++] = (byte)(sum & 0xFF);
+            saveData[length++] = sum;
 
             // Output EQ: Freqs, Gains and Eqs indexes 21 to 30 are sent as bands 0 to 9 for each
             // channel.
@@ -192,7 +192,7 @@ namespace TorbeLio.Control
                     sum += saveData[length - 1];
                     saveData[length++] = j;
                     sum += saveData[length - 1];
-                    saveData[length++] = (byte)(i & 0xFF);
+                    saveData[length++] = i;
                     sum += saveData[length - 1];
                     int curBandFreq = mChModeList[j].Freqs[i];
                     if (curBandFreq < 20)

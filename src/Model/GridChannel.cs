@@ -581,7 +581,7 @@ namespace TorbeLio.Model
 
                   if (freqs != null)
                   {
-                      int freq = (int)freqs[i];
+                      int freq = freqs[i];
                       inEQ[i].FreqH = (byte)(((freq) >> 8) & 0xff);
                       inEQ[i].FreqL = (byte)(((freq) ) & 0xff);
                   }
@@ -605,7 +605,7 @@ namespace TorbeLio.Model
 
                   if (freqs != null)
                   {
-                      int freq = (int)freqs[i];
+                      int freq = freqs[i];
                       chEQ[i - 21].FreqH = (byte)(((freq) >> 8) & 0xff);
                       chEQ[i - 21].FreqL = (byte)(((freq) ) & 0xff);
                   }
