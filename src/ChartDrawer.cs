@@ -728,7 +728,7 @@ namespace TorbeLio
             string text = tbox.Text;
             int band = int.Parse(name.Substring(1));
             GridChannel.UPTYPE type = GridChannel.UPTYPE.ALL;
-            long now = DateTime.Now.Ticks/10000;
+            long now = DateTime.Now.Ticks/TimeSpan.TicksPerMillisecond;
 
             System.Console.WriteLine("\n EqOrGainGotFocus band="+band+" time =" +  (now- mLastTime));
             // When a different box commits within 1 s of the last arrow or arrow-key step, the UI
@@ -787,7 +787,7 @@ namespace TorbeLio
                 //check valid
                 if (string.IsNullOrEmpty(text) || float.Parse(text) < 0.1 || float.Parse(text) > 9.0)
                 {
-                    text = "" + 3;
+                    text = "" + GridChannel.DEF_EQ;
                     type = GridChannel.UPTYPE.EQ;
                 }
                 else
@@ -967,7 +967,7 @@ namespace TorbeLio
             tb.Background = Brushes.Transparent;
             tb.BorderThickness = new Thickness(0);
             tb.Height = eqGridCanvas.ActualHeight / 3;
-            tb.Width = eqGridCanvas.ActualWidth / 31;
+            tb.Width = eqGridCanvas.ActualWidth / GridChannel.BAND_MAX;
             tb.Padding = new Thickness(0);
             tb.MinWidth = 16;
             tb.MaxWidth = 40;
@@ -1084,7 +1084,7 @@ namespace TorbeLio
                     return;
                 }
                 EqOrGainLostFocus(sender, null);
-                mLastTime = DateTime.Now.Ticks / 10000;
+                mLastTime = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
             }
         }
 
@@ -1114,7 +1114,7 @@ namespace TorbeLio
                     }
                 case Key.Left:
                     {
-                        mLastTime = DateTime.Now.Ticks / 10000;
+                        mLastTime = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
                         int num = int.Parse(na.Substring(1)) - 1;
                         if (num < 0)
                         {
@@ -1146,7 +1146,7 @@ namespace TorbeLio
                     }
                 case Key.Right:
                     {
-                        mLastTime = DateTime.Now.Ticks / 10000;
+                        mLastTime = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
                         int num = int.Parse(na.Substring(1)) + 1;
                         if (num > mEllipSize - 1)
                         {
@@ -1315,7 +1315,7 @@ namespace TorbeLio
                 double left = Canvas.GetLeft(elip);
                 double top = Canvas.GetTop(elip);
                 int num = int.Parse(elip.Name.Substring(1));
-                float qvalue = 3;
+                float qvalue = GridChannel.DEF_EQ;
                 if (mDaoChannel != null)
                 {
                     qvalue = mDaoChannel.Eqs[num];
@@ -1543,7 +1543,7 @@ namespace TorbeLio
                     dirty = true;
                 }
                 olist.Add(new Point(dbx, dby));
-                if (dirty || (q != 3 && gain != 0))
+                if (dirty || (q != GridChannel.DEF_EQ && gain != 0))
                 {
                     line = calEqPoints(dbx, (float)dby, q, EqLine.EQTYPE.EQ_TYPE_BYPASS);
                     int[] temp = new int[XPointSize];
@@ -1881,7 +1881,7 @@ namespace TorbeLio
         private void SetChannelData(ref commonData._InChEqState eqState, byte chNo,int linkChNo)
         {
             Console.WriteLine("\n SetChannelData band:" + chNo+" linkChNo;"+linkChNo );
-            if (chNo > 8 || linkChNo > 8) {
+            if (chNo > CH_NUM || linkChNo > CH_NUM) {
                 return;
             }
             if (linkChNo == -1)

@@ -298,7 +298,7 @@ namespace TorbeLio
             // gives "3", which parses to FRENCH.
             String name = item.Name.Substring(item.Name.Length - 1);
             curLanguage = (MainWindow.LANGUAGE)Enum.Parse(typeof(MainWindow.LANGUAGE), name);
-            if ((int)curLanguage == 0)
+            if (curLanguage == MainWindow.LANGUAGE.ENGLISH)
             {
                 langRd.Source = new Uri("Resources/language/EN.xaml", System.UriKind.Relative);
             }
@@ -943,8 +943,8 @@ namespace TorbeLio
                     break;
             }
 
-            // 20 + 11 gives 31 bands in total, indices 0 to 30.
-            for (byte band = 0; band < 20 + 11; band++)
+            // 31 bands in total, indices 0 to 30.
+            for (byte band = 0; band < GridChannel.BAND_MAX; band++)
             {
                 double gainValue;
                 if(band < 21) {
@@ -1001,7 +1001,7 @@ namespace TorbeLio
             {
                 WindowAbout dlg = new WindowAbout(WindowAbout.WType.TIPS4, TryFindResource("cancel_link") as string);
                 dlg.ShowDialog();
-                if (dlg.getResult() == 1)
+                if (dlg.getResult() == (int)WindowResult.YES)
                 {
                     WindowLinker.setWindowLinkerResult(0);
                     chartDraw.hideOtherLine(curChNo - 1);
@@ -1857,7 +1857,7 @@ namespace TorbeLio
         {
             bool isEmpty = false;
 
-            for (int i = 0; i < 10; i++)
+            for (int i = 0; i < commonData.MAX_SCENE_COUNT; i++)
             {
                 isEmpty = CurSceneIsEmpty((byte)(i + 1));
                 mDevice.sceneExistChanged(i, !isEmpty);
@@ -3646,7 +3646,7 @@ namespace TorbeLio
                         break;
                     case commonData.commandID.cmdSendChAllSlope:
                         {
-                            if (0 < commonData.settingData.lowFreq.ChSelected && commonData.settingData.lowFreq.ChSelected <= 8)
+                            if (0 < commonData.settingData.lowFreq.ChSelected && commonData.settingData.lowFreq.ChSelected <= GridChannel.CH_MAX)
                             {
                                 // Here ChSelected is used as a channel number, not a bit mask.
                                 mChModeList[commonData.settingData.lowFreq.ChSelected - 1].LowPassFreq = (ushort)((commonData.settingData.lowFreq.FreqH << 8) | commonData.settingData.lowFreq.FreqL);
@@ -4111,7 +4111,7 @@ namespace TorbeLio
                             int operate = 1;
                             // MCU types 3 and 4 use only six channels, so rows 7 and 8 are hidden.
                             // Only types up to 5 are stored as the MCU type.
-                            if (type == 3 || type == 4)
+                            if (type == (int)App.MCUTYPE.DRADETIA_2544 || type == (int)App.MCUTYPE.INFINITY_4425)
                             {
                                 operate = 2;
                             }
@@ -4120,7 +4120,7 @@ namespace TorbeLio
                                 SceneChangeTest(operate);
                             }));
 
-                            if (type <= 5)
+                            if (type <= (int)App.MCUTYPE.MCUTYPE_MAX)
                             {
                                 App.setMcuTyep(type);
                             }
@@ -4519,7 +4519,7 @@ namespace TorbeLio
         {
             try
             {
-                for (int i = 0; i < 10; i++)
+                for (int i = 0; i < commonData.MAX_SCENE_COUNT; i++)
                 {
                     mDevice.renameScene(i, commonData.settingData.allSceneName[i]);
                 }

@@ -81,7 +81,7 @@ namespace TorbeLio
         /// </summary>
         public void setInputBtnState()
         {
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < commonData.MaxNumInputCh; i++)
             {
 
                 if (inputBtnState[i])
@@ -277,7 +277,7 @@ namespace TorbeLio
             Slider slider;
 
             int i = 0;
-            for (i = 0; i < 6; i++)
+            for (i = 0; i < commonData.MaxNumInputCh; i++)
             {
                 // The name is "btn" + input index 0..5 + channel 1..8. For example, input 2 on CH3
                 // is btn23.
@@ -407,7 +407,7 @@ namespace TorbeLio
         {
             byte cnt = 0;
             inOnBit = 0;
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < commonData.MaxNumInputCh; i++)
             {
                 string slider_name = "slider" + i + chNo;
                 Slider slider = this.mixGrid.FindName(slider_name) as Slider;

@@ -1015,7 +1015,7 @@ namespace TorbeLio
                         byte length = (byte)((bData[0] - 2));
                         // A name longer than 10 bytes could not fit the 12-byte buffer, so such a
                         // reply is dropped without updating the UI.
-                        if ((length <= 0) || (length > 10))
+                        if ((length <= 0) || (length > commonData.MAX_SCENE_NAME_LEN))
                             break;
 
                         byte[] name = new byte[length];
@@ -1024,7 +1024,7 @@ namespace TorbeLio
                         commonData.settingData.curSceneNameIdx = (byte)(bData[1] - 1);
                         // allSceneName holds 10 entries. A scene number of 0 or above 10 gives an
                         // index of 10 or more, and the reply is dropped.
-                        if (commonData.settingData.curSceneNameIdx >= 10)    //arrary size:10
+                        if (commonData.settingData.curSceneNameIdx >= commonData.MAX_SCENE_COUNT)    //arrary size:10
                             break;
                         Array.Copy(bData, 2, name, 0, length);
                         // The name bytes are decoded with the system's default ANSI code page,
@@ -2739,10 +2739,9 @@ namespace TorbeLio
             {
                 throw new Exception("Could not find Main window!");
             }
-            // The message is WM_USER + 1, which is 0x0401. The code is sent both as wParam and
+            // The message is WM_UPDATE_UI, WM_USER + 1. The code is sent both as wParam and
             // through lParam.
-            const int WM_USER = 0x0400;
-            SendMessage(hWnd, WM_USER + 1, msg, ref msg);
+            SendMessage(hWnd, commonData.WM_UPDATE_UI, msg, ref msg);
         }
 
         #endregion
@@ -3099,7 +3098,7 @@ namespace TorbeLio
             // Scene names need 10 slots, matching the bound checked in the scene-name callback.
             if (commonData.settingData.allSceneName == null)
             {
-                commonData.settingData.allSceneName = new string[10];
+                commonData.settingData.allSceneName = new string[commonData.MAX_SCENE_COUNT];
             }
 
             InitSceneName(ref commonData.settingData.allSceneName);

@@ -145,7 +145,7 @@ namespace TorbeLio
         /// </summary>
         private void WinClose(object sender, RoutedEventArgs e)
         {
-            mResult = 0;
+            mResult = (int)WindowResult.CANCEL;
             this.Close();
         }
 
@@ -161,22 +161,22 @@ namespace TorbeLio
             {
                 if (string.Compare(name, "box_btn_ok") == 0)
                 {
-                    mResult = 1;
+                    mResult = (int)WindowResult.YES;
                 }
                 else
                 {
-                    mResult = 0;
+                    mResult = (int)WindowResult.CANCEL;
                 }
             }
             else
             {
                 if (string.Compare(name, "box_btn_empty") == 0)
                 {
-                    mResult = 1;
+                    mResult = (int)WindowResult.YES;
                 }
                 else
                 {
-                    mResult = 2;
+                    mResult = (int)WindowResult.NO;
                 }
             }
 

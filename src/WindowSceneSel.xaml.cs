@@ -42,7 +42,7 @@ namespace TorbeLio
                 str = string.Format(str, iclick + 1);
                 WindowAbout window = new WindowAbout(WindowAbout.WType.TIPS4, str);
                 window.ShowDialog();
-                if (window.getResult() == 1)
+                if (window.getResult() == (int)WindowResult.YES)
                 {
                     InputMessageWindow inputWindow = new InputMessageWindow();
                     // Slot numbers passed on and returned are 1-based.
@@ -53,7 +53,7 @@ namespace TorbeLio
                         // dispose the object and callers read them once the dialog returns.
                         this.Close();
                         mSelectPos = iclick + 1;
-                        mResult = 1;
+                        mResult = (int)WindowResult.YES;
                     }
                 }
             }
@@ -65,7 +65,7 @@ namespace TorbeLio
                 {
                     this.Close();
                     mSelectPos = iclick + 1;
-                    mResult = 1;
+                    mResult = (int)WindowResult.YES;
                 }
             }
         }

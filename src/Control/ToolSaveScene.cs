@@ -109,7 +109,7 @@ namespace TorbeLio.Control
             // channel.
             for (byte j = 0; j < GridChannel.CH_MAX; j++)
             {
-                for (byte i = 21; i < 31; i++)
+                for (byte i = 21; i < GridChannel.BAND_MAX; i++)
                 {
                         sum = 0;
                         saveData[length++] = Settings.DATALINKHEAD1;

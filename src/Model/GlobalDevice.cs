@@ -38,8 +38,8 @@ namespace TorbeLio.Model
             seldScene = -1;
             curScene = 1;
             // Ten scenes, numbered 1 to 10, so scene n sits at Scenes[n - 1].
-            scenes = new Scene[10];
-            for(int i = 0; i < 10; i++)
+            scenes = new Scene[commonData.MAX_SCENE_COUNT];
+            for(int i = 0; i < commonData.MAX_SCENE_COUNT; i++)
             {
                 scenes[i] = new Scene(i + 1, false);
             }
