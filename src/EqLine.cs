@@ -123,160 +123,7 @@ namespace TorbeLio
             }
         }
 
-        /// <summary>
-        /// A3, A31, A32 and A33 all resolve to the single field a3, so setting any of them replaces
-        /// the array the other three return. A1/A11/A12/A13, B1/B11/B12/B13 and B3/B31/B32/B33
-        /// alias a1, b1 and b3 in the same way.
-        /// </summary>
         public float[] A3
-        {
-            get
-            {
-                return this.A31;
-            }
-            set
-            {
-                this.A31 = value;
-            }
-        }
-
-        public float[] A1
-        {
-            get
-            {
-                return this.A11;
-            }
-            set
-            {
-                this.A11 = value;
-            }
-        }
-
-        public float[] B1
-        {
-            get
-            {
-                return this.B11;
-            }
-            set
-            {
-                this.B11 = value;
-            }
-        }
-
-        public float[] B3
-        {
-            get
-            {
-                return this.B31;
-            }
-            set
-            {
-                this.B31 = value;
-            }
-        }
-
-        public float[] A31
-        {
-            get
-            {
-                return this.A32;
-            }
-            set
-            {
-                this.A32 = value;
-            }
-        }
-
-        public float[] A11
-        {
-            get
-            {
-                return this.A12;
-            }
-            set
-            {
-                this.A12 = value;
-            }
-        }
-
-        public float[] B11
-        {
-            get
-            {
-                return this.B12;
-            }
-            set
-            {
-                this.B12 = value;
-            }
-        }
-
-        public float[] B31
-        {
-            get
-            {
-                return this.B32;
-            }
-            set
-            {
-                this.B32 = value;
-            }
-        }
-
-        public float[] A32
-        {
-            get
-            {
-                return this.A33;
-            }
-            set
-            {
-                this.A33 = value;
-            }
-        }
-
-        public float[] A12
-        {
-            get
-            {
-                return this.A13;
-            }
-            set
-            {
-                this.A13 = value;
-            }
-        }
-
-        public float[] B12
-        {
-            get
-            {
-                return this.B13;
-            }
-            set
-            {
-                this.B13 = value;
-            }
-        }
-
-        public float[] B32
-        {
-            get
-            {
-                return this.B33;
-            }
-            set
-            {
-                this.B33 = value;
-            }
-        }
-
-        /// <summary>
-        /// These four are the ends of the alias chains and the only properties that touch the
-        /// backing fields directly.
-        /// </summary>
-        public float[] A33
         {
             get
             {
@@ -288,7 +135,7 @@ namespace TorbeLio
             }
         }
 
-        public float[] A13
+        public float[] A1
         {
             get
             {
@@ -300,7 +147,7 @@ namespace TorbeLio
             }
         }
 
-        public float[] B13
+        public float[] B1
         {
             get
             {
@@ -312,7 +159,7 @@ namespace TorbeLio
             }
         }
 
-        public float[] B33
+        public float[] B3
         {
             get
             {
