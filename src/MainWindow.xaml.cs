@@ -53,7 +53,7 @@ namespace TorbeLio
         private Label mCarColorLabel = null;
 
         /// <summary>
-        /// Never read in the code shown.
+        /// Never read.
         /// </summary>
         private List<byte> mListCopy = new List<byte> { 0x00, 0x01, 0x02, 0x03, 0x04, 0x05 };
         /// <summary>
